@@ -76,10 +76,10 @@ public class UIManager : MonoBehaviour
         playTheme();
 
 
-        // Power duration grows with the stored charge count, read before any charge is spent: 2
-        // coin charges give (2 + 1) * 3 = 9 s of double coins, and 0 slow-motion charges give 2 s.
-        ttCoin2x = (PlayerPrefs.GetInt("power2xCoin") + 1) * 3;
-        ttSlowMotion = (PlayerPrefs.GetInt("powerSlowMotion") + 1) * 2;
+        // Power duration grows with the upgrade level bought in the shop: 2 x COIN at level 2
+        // gives (2 + 1) * 3 = 9 s of double coins, and Slow Time at level 0 gives 2 s.
+        ttCoin2x = (PlayerPrefs.GetInt("power2xCoinLVL") + 1) * 3;
+        ttSlowMotion = (PlayerPrefs.GetInt("powerSlowMotionLVL") + 1) * 2;
 
         btn_slowmotion.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount = 0;
         btn_coin2x.transform.GetChild(0).gameObject.GetComponent<Image>().fillAmount = 0;
