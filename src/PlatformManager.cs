@@ -60,11 +60,12 @@ public class PlatformManager : MonoBehaviour {
             roundTimer = t + roundTime;
         }
         // Holding isMaxLvl true while the player is dead keeps rounds from advancing. It is
-        // cleared again after revival only while idx is at most 3.
+        // cleared again after revival only while idx is below 3, so the flag set in round 3 stays
+        // and the hard phase can begin.
         if(p.isDie)
         {
             isMaxLvl = true;
-        }else if (idx <= 3)
+        }else if (idx < 3)
         {
             isMaxLvl = false;
         }
