@@ -32,7 +32,6 @@ public static class Scenes
         for (int i = 0; i < m.Length; i++)
         {
             m[i] = new Material();
-            m[i].name = "ele" + i;
             m[i].color = Color.white;
             m[i].SetColor("_TintColor", Color.white);
         }
