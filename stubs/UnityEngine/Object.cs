@@ -10,7 +10,6 @@ namespace UnityEngine
         string objectName;
         public virtual string name { get => objectName; set => objectName = value; }
 
-        public static T Instantiate<T>(T original) where T : Object => copy(original, null, null, Quaternion.identity);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => copy(original, parent, null, Quaternion.identity);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => copy(original, null, position, rotation);
 
