@@ -26,7 +26,7 @@ public class MenuTests : Play
             Assert.Equal(50, find<Text>("RHighScore").fontSize);
             Assert.Equal(70, find<Text>("bestScore").fontSize);
             Assert.Equal(100, find<Text>("title").fontSize);
-            Assert.Equal(new Vector2(80, 80).x, find<RectTransform>("dollor").sizeDelta.x);
+            Assert.Equal(80, find<RectTransform>("dollor").sizeDelta.x);
         }), "click tutorial");
         Assert.Null(GameObject.Find("tutorial"));
         run(menu);
@@ -202,7 +202,7 @@ public class MenuTests : Play
         run(menu, "click btn_shop", "click theme2", check(() => Assert.Equal("Not Enough Money.", lastMessage())), "click theme1");
         Assert.Equal(2, GameObject.Find("MSG").transform.childCount);
         Assert.Equal("Purchased Theme.", lastMessage());
-        Assert.Equal(new Vector2(720, 50).x, GameObject.Find("MSG").transform.GetChild(1).GetComponent<RectTransform>().sizeDelta.x);
+        Assert.Equal(720, GameObject.Find("MSG").transform.GetChild(1).GetComponent<RectTransform>().sizeDelta.x);
     }
 
     [Fact]
