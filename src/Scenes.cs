@@ -465,7 +465,7 @@ public static class Scenes
     static GameObject rect(string name, Transform parent)
     {
         GameObject g = new GameObject(name, typeof(RectTransform));
-        g.transform.SetParent(parent);
+        g.transform.SetParent(parent, false);
         return g;
     }
 

@@ -102,7 +102,10 @@ namespace UnityEngine
                 foreach (GameObject root in Engine.objects.Where(g => g.transform.parent == null).ToArray()) show(root, 0);
         }
 
-        /// <summary>One line an active object: name, a Text's text, an Image's fill below 1, a non-UI object's position.</summary>
+        /// <summary>
+        /// One line an active object: name, a Text's text, an Image's fill and alpha below 1, a UI object's
+        /// place when not (0.00, 0.00, 0.00), a non-UI object's position, a Renderer's colour.
+        /// </summary>
         static void show(GameObject go, int depth)
         {
             if (!go.activeInHierarchy) return;
@@ -111,7 +114,12 @@ namespace UnityEngine
             Image image = go.GetComponent<Image>();
             if (text != null) line += " \"" + text.text.Replace("\n", " / ") + "\"";
             if (image != null && image.fillAmount < 1) line += " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+            if (image != null && image.color.a < .995f) line += " alpha " + image.color.a.ToString("0.00", CultureInfo.InvariantCulture);
+            string place = go.transform.localPosition.ToString();
+            if (go.transform is RectTransform && place != "(0.00, 0.00, 0.00)") line += " at " + place;
             if (!(go.transform is RectTransform)) line += " " + go.transform.position;
+            Renderer renderer = go.GetComponent<Renderer>();
+            if (renderer != null) line += " colour " + renderer.shownColor;
             Engine.output.WriteLine(line);
             foreach (Transform child in go.transform.children.ToArray()) show(child.gameObject, depth + 1);
         }

@@ -32,6 +32,8 @@ namespace UnityEngine
         [NonSerialized] Material own;
         /// <summary>The renderer's own copy of the shared material, made at its first use.</summary>
         public Material material => own ??= new Material(sharedMaterial);
+        /// <summary>The colour on screen: the own material's once made, else the shared one's.</summary>
+        internal Color shownColor => (own ?? sharedMaterial)?.color ?? default;
     }
 
     public class MeshRenderer : Renderer { }

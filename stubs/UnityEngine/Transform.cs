@@ -32,6 +32,13 @@ namespace UnityEngine
             position = world;
         }
 
+        /// <summary>With worldPositionStays false, keeps the local position, as UI does.</summary>
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (worldPositionStays) SetParent(p);
+            else attachTo(p);
+        }
+
         /// <summary>Keeps the local position.</summary>
         internal void attachTo(Transform p)
         {
