@@ -115,9 +115,8 @@ namespace UnityEngine
             if (text != null) line += " \"" + text.text.Replace("\n", " / ") + "\"";
             if (image != null && image.fillAmount < 1) line += " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
             if (image != null && image.color.a < .995f) line += " alpha " + image.color.a.ToString("0.00", CultureInfo.InvariantCulture);
-            string place = go.transform.localPosition.ToString();
-            if (go.transform is RectTransform && place != "(0.00, 0.00, 0.00)") line += " at " + place;
             if (!(go.transform is RectTransform)) line += " " + go.transform.position;
+            else if (go.transform.localPosition.ToString() != "(0.00, 0.00, 0.00)") line += " at " + go.transform.localPosition;
             Renderer renderer = go.GetComponent<Renderer>();
             if (renderer != null) line += " colour " + renderer.shownColor;
             Engine.output.WriteLine(line);
