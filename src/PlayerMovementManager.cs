@@ -198,7 +198,7 @@ public class PlayerMovementManager : MonoBehaviour {
             // doubled.
             if (ui.isCoin2x)
             {
-                coins += ((int)Mathf.Floor(c.GetComponent<coin>().t)==0?2:(int)Mathf.Floor(c.GetComponent<coin>().t)) * 2;
+                coins += ((int)Mathf.Floor(c.GetComponent<coin>().t)==0?1:(int)Mathf.Floor(c.GetComponent<coin>().t)) * 2;
             }
             else
             {

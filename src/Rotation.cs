@@ -13,10 +13,10 @@ public class Rotation : MonoBehaviour
     public bool isStop;
     public bool isReset;
     Vector3 r;
-    Vector3 resetRotate;
+    Quaternion resetRotate;
     private void Start()
     {
-        resetRotate = new Vector3(transform.rotation.x, transform.rotation.y, transform.rotation.z);
+        resetRotate = transform.rotation;
     }
 
     void LateUpdate()
@@ -28,7 +28,7 @@ public class Rotation : MonoBehaviour
         {
             isStop = true;
 
-            transform.rotation = Quaternion.LookRotation(resetRotate);
+            transform.rotation = resetRotate;
             isReset = false;
             r = Vector3.zero;
         }

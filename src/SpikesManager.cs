@@ -64,8 +64,7 @@ public class SpikesManager : MonoBehaviour
         int n = 0;
         for (int i = 0; i < traps.Count; i++)
         {
-            // If max is larger than the number of traps, the pick below eventually calls
-            // Random.Range(0, 0) on an empty list and the indexing throws.
+            // If max is larger than the number of traps, the row marks every trap.
             n = Random.Range(min, max + 1);
             row = new List<bool>();
             for (int k = 0; k < traps.Count; k++)
@@ -77,7 +76,7 @@ public class SpikesManager : MonoBehaviour
             {
                 vidx.Add(k);
             }
-            for (; n != 0; n--)
+            for (; n != 0 && vidx.Count > 0; n--)
             {
                 int idx = Random.Range(0, vidx.Count);
                 row[vidx[idx]] = true;

@@ -28,9 +28,8 @@ public class TileAnimation : MonoBehaviour
             float lerp = Mathf.PingPong(t, sa.genratingTime) / sa.genratingTime;
             rend.material.color = Color.Lerp(cStart, cEnd, lerp);
         }
-        else if (!sa.isGenerating && sa.isActivate)
+        else if (!sa.isGenerating && sa.isActivate && rend != null)
         {
-            // This branch has no check that rend is set, unlike the other two.
             rend.material.color = cEnd;
         }
         else if (!sa.isActivate && !sa.isGenerating && rend != null)

@@ -46,7 +46,7 @@ public class TileParticleAimation : MonoBehaviour
                 float lerp = Mathf.PingPong(t, fa.genratingTime) / fa.genratingTime;
                 rend.material.color = Color.Lerp(cStart, cEnd, lerp);
             }
-            else if (!fa.isGenerating && fa.isActivate)
+            else if (!fa.isGenerating && fa.isActivate && rend != null)
             {
                 rend.material.color = cEnd;
             }
@@ -64,7 +64,7 @@ public class TileParticleAimation : MonoBehaviour
                 float lerp = Mathf.PingPong(t, la.genratingTime) / la.genratingTime;
                 rend.material.color = Color.Lerp(cStart, cEnd, lerp);
             }
-            else if (!la.isGenerating && la.isActivate)
+            else if (!la.isGenerating && la.isActivate && rend != null)
             {
                 rend.material.color = cEnd;
             }

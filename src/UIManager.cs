@@ -99,7 +99,7 @@ public class UIManager : MonoBehaviour
         {
             // Time.deltaTime already follows timeScale, so this is zero while paused, and t, the
             // bars and the countdowns all freeze.
-            float delta = Time.deltaTime * Time.timeScale;
+            float delta = Time.deltaTime;
             t += delta;
 
             if (isSlowMotion)

@@ -150,12 +150,13 @@ public class RandomTests : Play
         {
             Assert.Equal(20, player.coins);
             Assert.Equal(0, PlayerPrefs.GetInt("power2xCoin"));
-        }), "click use_slowtime", check(() =>
+            find<coin>("coin1").t = .5f;
+        }), "key UpArrow", "wait 0.1", check(() => Assert.Equal(22, player.coins)), "click use_slowtime", check(() =>
         {
             Assert.Equal(.4f, Time.timeScale);
             Assert.Equal(1, PlayerPrefs.GetInt("powerSlowMotion"));
             Assert.Equal("Using Power Slow Time.", lastMessage());
-        }), "wait 24", check(() => Assert.Equal(.4f, Time.timeScale)), "wait 2", check(() => Assert.Equal(1, Time.timeScale)), "wait 6");
+        }), "wait 9.5", check(() => Assert.Equal(.4f, Time.timeScale)), "wait 1", check(() => Assert.Equal(1, Time.timeScale)), "wait 9");
         Assert.Equal("N/A", label("coin2x"));
         Assert.False(child("coin2x", 0).GetComponent<Button>().interactable);
     }

@@ -58,13 +58,6 @@ namespace UnityEngine
             return new Quaternion(i == 0 ? s : 0, i == 1 ? s : 0, i == 2 ? s : 0, (float)Math.Cos(h));
         }
 
-        public static Quaternion LookRotation(Vector3 forward)
-        {
-            float m = forward.magnitude;
-            if (m == 0) return identity;
-            return Euler(new Vector3((float)(-Math.Asin(forward.y / m) * 180 / Math.PI), (float)(Math.Atan2(forward.x, forward.z) * 180 / Math.PI), 0));
-        }
-
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
             a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
