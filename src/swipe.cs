@@ -31,7 +31,10 @@ public class swipe : MonoBehaviour{
     void movePlayer()
     {
         // A tap whose press and release fall in one frame leaves no sample.
-        if (mousePos.Count == 0) return;
+        if (mousePos.Count == 0)
+        {
+            return;
+        }
         Vector2 first = mousePos[0];
         Vector2 last = mousePos[mousePos.Count - 1];
         // Deltas are first minus last, so a positive dx means the finger moved left. Equal deltas,
